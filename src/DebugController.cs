@@ -24,7 +24,7 @@ public class DebugController : MonoBehaviour
 
 	private void OnGUI()
 	{
-		if(Application.loadedLevelName.Equals("GameplayScene"))
+		if(Application.loadedLevelName.StartsWith("Game"))
 		{
 			if(gameManager.DebugGame)
 			{
@@ -34,7 +34,7 @@ public class DebugController : MonoBehaviour
 				}
 			}
 		}
-		else if(Application.loadedLevelName.Equals("MainMenu"))
+		else if(Application.loadedLevelName.Equals("MenuScene"))
 		{
 			if(gameManager.DebugGame)
 			{
