@@ -76,6 +76,9 @@ public class GameTests : PlayerTest {
         Assert.False(Shown("Continue"));
         Run("click Multi");
         Assert.False(Shown("Puntos"));
+        Game.IsMulti = true;
+        Run("click Multi");
+        Assert.Equal(new[] { false, true, false }, new[] { Shown("Puntos1"), Shown("Puntos2"), Shown("Puntos3") });
         Run("click Free");
         Assert.Equal(new[] { "9", "0", "4" }, new[] { Label("Puntos1"), Label("Puntos2"), Label("Puntos3") });
         Run("click Cake");
@@ -153,7 +156,9 @@ public class GameTests : PlayerTest {
         PlayMode("Cake");
         Run("click Tarta 4");
         Assert.Equal("Tarta_01", Sprite("Tarta"));
-        Run("click Tarta 148");
+        Run("click Tarta 147");
+        Assert.Equal(Structs.GameState.Play, Game.GameState);
+        Run("click Tarta");
         Assert.Equal(Structs.GameState.GameOver, Game.GameState);
         Assert.Equal(Label("Tiempo"), Label("Puntos"));
         Assert.StartsWith("00:00:05.", Label("Puntos"));
