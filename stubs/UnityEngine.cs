@@ -145,9 +145,12 @@ namespace UnityEngine {
             Type type = component.GetType();
             if (!methods.TryGetValue((type, methodName), out MethodInfo method)) {
                 method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (method != null && method.GetParameters().Length != args.Length) {
+                    method = null;
+                }
                 methods[(type, methodName)] = method;
             }
-            if (method != null && method.GetParameters().Length == args.Length) {
+            if (method != null) {
                 method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
             }
         }
