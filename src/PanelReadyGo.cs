@@ -23,7 +23,7 @@ public class PanelReadyGo : MonoBehaviour {
     /// ignores clicks while in ReadyGo.
     /// </summary>
     public void ActivarPanel() {
-        if (GameManager.Instance.IsMusic) { NGUITools.PlaySound(SoundsBank.Instance.Go321); }
+        if (GameManager.Instance.IsSound) { NGUITools.PlaySound(SoundsBank.Instance.Go321); }
 
         gameObject.SetActive(true);
         SpriteReady.SetActive(true);

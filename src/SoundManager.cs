@@ -10,7 +10,7 @@ public class SoundManager : MonoBehaviour {
     private static SoundManager instance;
 
     private int musicChan = -1;
-    private int musicChoice = (int)(Random.value * 2147483647);
+    private int musicChoice;
 
     static SoundManager() {
         GameObject go = GameObject.Find("SoundManager");
@@ -39,6 +39,7 @@ public class SoundManager : MonoBehaviour {
     void Awake() {
 
         DontDestroyOnLoad(this.gameObject);
+        musicChoice = (int)(Random.value * 2147483647);
 
         sources = new AudioSource[16];
         for (int i = 0; i < sources.Length; i++) {
