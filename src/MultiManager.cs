@@ -28,7 +28,7 @@ public class MultiManager : MonoBehaviour
 		BarraPlayer1.value = 0;
 		BarraPlayer2.value = 0;
 
-		// Subscribed in Awake and never removed in the shown code.
+		// Subscribed in Awake and never removed.
 		Sumo1.OnFinished += OnFinishSumo1;
 		Sumo2.OnFinished += OnFinishSumo2;
 

@@ -59,8 +59,7 @@ public class SplashMenuDirector : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lower-case name suggests it is called by name or wired as an event, so renaming may break
-	/// the splash exit.
+	/// Called by name when the splash intro finishes, so renaming it breaks the splash exit.
 	/// </summary>
 	public void onFinished()
 	{
