@@ -62,12 +62,12 @@ public class ComidaMulti : MonoBehaviour {
                     // Progress counts the bites in pieces already eaten plus the current bites.
                     // For example, piece 5 and bite 2 give (5*3+2)/78 ≈ 0.218, and the last bite
                     // gives 1.0.
-                    gameManager.MultiManager.BarraPlayer1.value = (piezaActual * (bocadosXpieza) + bocadoActual) / (float)(maxPiezas * bocadosXpieza);
+                    gameManager.MultiManager.BarraPlayer1.value = (piezaActual * bocadosXpieza + bocadoActual) / (float)(maxPiezas * bocadosXpieza);
                     gameManager.MultiManager.Sumo1.namePrefix = "SumoPlayer1_Comiendo";
                     gameManager.MultiManager.Sumo1.Reset();
                 }
                 else {
-                    gameManager.MultiManager.BarraPlayer2.value = (piezaActual * (bocadosXpieza) + bocadoActual) / (float)(maxPiezas * bocadosXpieza);
+                    gameManager.MultiManager.BarraPlayer2.value = (piezaActual * bocadosXpieza + bocadoActual) / (float)(maxPiezas * bocadosXpieza);
                     gameManager.MultiManager.Sumo2.namePrefix = "SumoPlayer2_Comiendo";
                     gameManager.MultiManager.Sumo2.Reset();
                 }

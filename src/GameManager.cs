@@ -83,7 +83,6 @@ public class GameManager : MonoBehaviour {
         }
 
         gameState = Structs.GameState.SplashMenu;
-        gameState = Structs.GameState.SplashMenu;
 	}
 
     /// <summary>
@@ -94,9 +93,7 @@ public class GameManager : MonoBehaviour {
 
         bool isLotery = false;
 
-        float chance;
-
-        chance = Random.Range(0f, 100f);
+        float chance = Random.Range(0f, 100f);
 
         if (chance <= percentage) isLotery = true;
 
