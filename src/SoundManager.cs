@@ -39,7 +39,7 @@ public class SoundManager : MonoBehaviour {
     void Awake() {
 
         DontDestroyOnLoad(this.gameObject);
-        musicChoice = (int)(Random.value * 2147483647);
+        musicChoice = (int)(Random.value * int.MaxValue);
 
         sources = new AudioSource[16];
         for (int i = 0; i < sources.Length; i++) {
